@@ -121,6 +121,7 @@ public class GameController : MonoBehaviour {
     {
     
         Time.timeScale = 1;
+        UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.UnRegisterVirtualAxis("Vertical");
         Application.LoadLevel(Application.loadedLevel + 1);
         
         
@@ -130,6 +131,7 @@ public class GameController : MonoBehaviour {
 	public void MainMenuButton()
 	{
 	    Time.timeScale = 1;
+	    UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.UnRegisterVirtualAxis("Vertical");
 		Application.LoadLevel(1);
 	}
 

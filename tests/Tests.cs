@@ -1,5 +1,5 @@
 using UnityEngine;
-using UnitySampleAssets.CrossPlatformInput;
+using static UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager;
 using Xunit;
 
 // One class: the engine's state is static, so the tests never run in parallel.
@@ -49,11 +49,15 @@ public class Tests
     {
         Example.Begin("6");
         Step("hideObjective");
-        CrossPlatformInputManager.VirtualAxes.Add("Vertical");
+        VirtualAxes.Add("Vertical");
         Assert.Matches("level 6.*Objective", Step("RestartGame"));
-        Assert.Empty(CrossPlatformInputManager.VirtualAxes);
+        Assert.Empty(VirtualAxes);
+        VirtualAxes.Add("Vertical");
         Assert.StartsWith("level 7,", Step("NextButton"));
+        Assert.Empty(VirtualAxes);
+        VirtualAxes.Add("Vertical");
         Assert.False(Example.Step("MainMenuButton"));
+        Assert.Empty(VirtualAxes);
         Assert.Equal(1, Application.loadedLevel);
     }
 
