@@ -17,13 +17,14 @@ public class Timer : MonoBehaviour
         running = true;
     }
 
+    // Keeps the whole seconds used in "Seconds" for the game over dialog.
     public void pause()
     {
         running = false;
+        PlayerPrefs.SetInt("Seconds", (int)elapsed);
     }
 
-    // Counts scaled time, so it waits while time is frozen. The whole seconds used are kept in
-    // "Seconds" for the game over dialog; ID 2 is the times up message.
+    // Counts scaled time, so it waits while time is frozen. ID 2 is the times up message.
     void Update()
     {
         if (!running)
@@ -31,7 +32,6 @@ public class Timer : MonoBehaviour
             return;
         }
         elapsed += Time.deltaTime;
-        PlayerPrefs.SetInt("Seconds", (int)elapsed);
         if (elapsed >= duration)
         {
             running = false;
