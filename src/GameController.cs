@@ -65,8 +65,7 @@ public class GameController : MonoBehaviour {
         IsGameOver = false;
         IsGamePaused = false;   
         pausebutton = PauseButton.GetComponent<Button>();
-        GameObject timerObj = new GameObject("Timer");
-        t = timerObj.AddComponent<Timer>();
+        t = new GameObject("Timer").AddComponent<Timer>();
 
         // Indexed by scene index minus 4. Scene 5 gives index 1, which is 150 seconds. Any scene
         // outside 4 to 13 falls outside this array.
