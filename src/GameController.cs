@@ -17,7 +17,7 @@ public class GameController : MonoBehaviour {
     private Button pausebutton;
     public bool flight;
     public GameObject planeControls;
-    private Timer t;
+    private Timer timer;
     public static int[] TimerPerlevel;
     public GameObject[] Trailers;
     public GameObject[] Trucks;
@@ -65,7 +65,7 @@ public class GameController : MonoBehaviour {
         IsGameOver = false;
         IsGamePaused = false;   
         pausebutton = PauseButton.GetComponent<Button>();
-        t = new GameObject("Timer").AddComponent<Timer>();
+        timer = new GameObject("Timer").AddComponent<Timer>();
 
         // Indexed by scene index minus 4. Scene 5 gives index 1, which is 150 seconds. Any scene
         // outside 4 to 13 falls outside this array.
@@ -136,9 +136,9 @@ public class GameController : MonoBehaviour {
 
 	
 	private Timer createTimer(int time){
-		t.SetTimeDuration(time);
-        t.Start ();
-		return t;
+		timer.SetTimeDuration(time);
+        timer.Start ();
+		return timer;
 	}
 	//messsage = 1 ->you win 
 	//message = 2 -> times up
@@ -155,7 +155,7 @@ public class GameController : MonoBehaviour {
 		if (messageID == 1) {
             IsGameOver = true;
 			Time.timeScale = 0;
-            t.pause ();
+            timer.pause ();
             Createdialoge (null);
             audio.PlayOneShot (win);
             GameControls.SetActive(false);
@@ -166,7 +166,7 @@ public class GameController : MonoBehaviour {
             audio.PlayOneShot (failed);
 			IsGameOver = true;
 			Time.timeScale = 0;
-			t.pause ();
+			timer.pause ();
             Createdialoge (timesUp);
             GameControls.SetActive(false);
 		    showads = false;
@@ -176,7 +176,7 @@ public class GameController : MonoBehaviour {
             audio.PlayOneShot (failed);
 			IsGameOver = true;
 			Time.timeScale = 0;
-			t.pause ();
+			timer.pause ();
             Createdialoge (crashed);
             GameControls.SetActive(false);
 			showads = false;
